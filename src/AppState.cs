@@ -149,9 +149,8 @@ namespace FieldDiagnostic
             sb.AppendLine(HR);
             if (MainForm.State.Notes.Length > 0)
             {
-                // Newlines are flattened so the notes stay on one report line; a CRLF pair still
-                // leaves a stray carriage return.
-                sb.AppendLine("TECHNICIAN NOTES:       " + MainForm.State.Notes.Replace("\n", " "));
+                // Newlines, CRLF pairs included, are flattened so the notes stay on one report line.
+                sb.AppendLine("TECHNICIAN NOTES:       " + MainForm.State.Notes.Replace("\r\n", " ").Replace("\n", " "));
 
                 sb.AppendLine(HR);
             }
@@ -235,7 +234,7 @@ namespace FieldDiagnostic
             sb.AppendLine(HR);
             if (MainForm.State.Notes.Length > 0)
             {
-                sb.AppendLine("TECHNICIAN NOTES:       " + MainForm.State.Notes.Replace("\n", " "));
+                sb.AppendLine("TECHNICIAN NOTES:       " + MainForm.State.Notes.Replace("\r\n", " ").Replace("\n", " "));
 
                 sb.AppendLine(HR);
             }
@@ -273,7 +272,7 @@ namespace FieldDiagnostic
         // absolute perfection.
         public bool HasErrors()
         {
-            // Any device type other than VDA or GEN1 falls through the switch and counts as
+            // Any device type other than VDA or SAE falls through the switch and counts as
             // error-free.
             bool error = false;
 
@@ -287,12 +286,12 @@ namespace FieldDiagnostic
 
                     break;
 
-                case AnalyzerDevice.Type.GEN1:
-                    // GEN1 reuses the VDA all-air code, so air analysis must still report 00005.
+                case AnalyzerDevice.Type.SAE:
+                    // SAE reuses the VDA all-air code, so air analysis must still report 00005.
                     if(ResultsAirAnal.ResultCode != RESULTCODE_VDA_ALL_AIR) //00005
                         error = true;
 
-                    // For GEN1, the purity of the selected gas must be at least 99.0 percent; for
+                    // For SAE, the purity of the selected gas must be at least 99.0 percent; for
                     // example, 98.9 is an error.
                     try
                     {

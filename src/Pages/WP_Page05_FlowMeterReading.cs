@@ -10,6 +10,7 @@ namespace FieldDiagnostic.Pages
         private Control.ControlCollection _page5_controls;
         private float? _flowmeter_value;
         private TextBox _textbox_flow;
+        private bool _enter_handled;
 
         public WP_Page05_FlowMeterReading(WizardController wizard) : base (wizard)
         {
@@ -17,20 +18,20 @@ namespace FieldDiagnostic.Pages
 
         private void MainLoop()
         {
-            // This handler is added each time MainLoop runs, so re-entering the page stacks up
-            // duplicate Enter handlers.
+            // The Enter handler is added on the first visit only, so one Enter advances one page.
+            if(!_enter_handled)
             _textbox_flow.KeyDown += new KeyEventHandler((obj, key) => // look for enter key events on the flowmeter box
             { 
                 if(key.KeyCode != Keys.Return) // only care about enter key
                     return;
 
-                // Enter uses NextForce because the value has already been checked; NextForce skips
-                // OnPageExit, so the flow reading is not stored on that path.
+                // Enter goes through Next, so OnPageExit stores the flow reading.
                 if(_flowmeter_value != null) // enter only advances if we have a value
                 {
-                    _wizard.NextForce();
+                    _wizard.Next();
                 }
             });
+            _enter_handled = true;
 
             ThreadExtensions.SynchronizedInvoke(_textbox_flow, () => _textbox_flow.Focus()); // focus the text box for immediate typing
 
