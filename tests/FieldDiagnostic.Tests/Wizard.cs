@@ -63,7 +63,6 @@ namespace FieldDiagnostic.Tests
         public void WalkToPage5(bool r134a = false, string notes = "")
         {
             Get<RadioButton>("rb1_R134a").Checked = r134a;
-            Get<RadioButton>("rb1_R1234yf").Checked = !r134a;
             Next();
             FillInspection(notes);
             for(int page = 3; page <= 5; ++page)
