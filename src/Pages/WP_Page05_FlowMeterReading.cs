@@ -25,7 +25,9 @@ namespace FieldDiagnostic.Pages
                 if(key.KeyCode != Keys.Return) // only care about enter key
                     return;
 
-                // Enter goes through Next, so OnPageExit stores the flow reading.
+                // Enter goes through Next, so OnPageExit stores the flow reading, read from the text as
+                // typed since the loop may not have seen the last key yet.
+                _flowmeter_value = ValidateEntry(_textbox_flow.Text.Trim());
                 if(_flowmeter_value != null) // enter only advances if we have a value
                 {
                     _wizard.Next();

@@ -90,8 +90,7 @@ namespace FieldDiagnostic.Tests
 
                 for(int visit = 1; visit <= 2; ++visit)
                 {
-                    w.Get<TextBox>("tb5_FlowMeter").Text = visit + ".5";
-                    Wizard.WaitFor(() => w.NextEnabled);
+                    w.Get<TextBox>("tb5_FlowMeter").Text = visit + ".5"; // Enter at once, before the loop looks
                     w.PressEnter("tb5_FlowMeter");
 
                     Assert.Equal("Page 6/7", w.Page);
