@@ -123,6 +123,8 @@ namespace FieldDiagnostic
                 // it was.
                 WasSaved = true;
             }
+
+            dlg.Dispose();
         }
 
         const String HR = "---------------------------------------------";
@@ -250,11 +252,11 @@ namespace FieldDiagnostic
 
         public override string ToString()
         {
-            return "Port: " + Device.PortName + 
-                "\nName : " + Device.DeviceName + 
-                "\nDSrNo: " + Device.SerialNumber +
-                "\nRevis: " + Device.SoftwareRevision +
-                "\nBuild: " + Device.FirmwareBuild +
+            return "Port: " + Device?.PortName + 
+                "\nName : " + Device?.DeviceName + 
+                "\nDSrNo: " + Device?.SerialNumber +
+                "\nRevis: " + Device?.SoftwareRevision +
+                "\nBuild: " + Device?.FirmwareBuild +
                 "\nTechN: " + TechName +
                 "\nSerNo: " + SerNo +
                 "\nNotes: " + Notes +
@@ -298,13 +300,15 @@ namespace FieldDiagnostic
                         if(MainForm.State.GasType == "R1234yf")
                         {
                             if(Double.Parse(ResultsGasAnal.R1234yf, 
-                                            System.Globalization.NumberStyles.Float) < 99.0)
+                                            System.Globalization.NumberStyles.Float,
+                                            System.Globalization.CultureInfo.InvariantCulture) < 99.0)
                                 error = true;
                         }
                         else if(MainForm.State.GasType == "R134a") // R134a
                         {
                             if(Double.Parse(ResultsGasAnal.R134a, 
-                                            System.Globalization.NumberStyles.Float) < 99.0)
+                                            System.Globalization.NumberStyles.Float,
+                                            System.Globalization.CultureInfo.InvariantCulture) < 99.0)
                                 error = true;
                         }
                     }

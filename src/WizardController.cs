@@ -191,11 +191,11 @@ namespace FieldDiagnostic
             BusyForm.Dismiss();
 
             // stop/kill/halt
-            _pages[CurrentPage].Stop();
+            _pages[CurrentPage]?.Stop();
             
             // call zhi finalize
             if(!skip_onexit)
-                _pages[CurrentPage].OnExit();
+                _pages[CurrentPage]?.OnExit();
         }
     }//cls
 }

@@ -267,17 +267,16 @@ namespace FieldDiagnostic.Device
         /// </summary>
         public virtual int CmdResetFilterCounter()
         {
-            // No reply is read, so on success this returns ERROR (0x00) just like a failure;
-            // callers cannot tell the two apart by this value.
+            // Returns the device's reply byte, as CmdSystemCheck does, or ERROR / TIMEDOUT.
             int response = Response.ERROR;
 
             try
             {
-                _serial.Write(Command.RESET_FILTER_COUNT);
-
-                // Discards whatever the device echoed for the reset, leaving the buffer empty for
-                // the next command.
+                // Stale bytes are discarded first, and the reply read, so it is not left for the
+                // next command.
                 _serial.DiscardInBuffer();
+                _serial.Write(Command.RESET_FILTER_COUNT);
+                response = _serial.ReadByte();
             }
             catch (TimeoutException)
             {
@@ -451,9 +450,10 @@ namespace FieldDiagnostic.Device
                 {
                     _serial.Write(Command.CALIBRATE_R134A);
                 }
-                // Polls with no limit: if the device never answers, this loop never exits, since
-                // ReadTimeout does not apply here.
-                while (_serial.BytesToRead < 1)
+                // Polls for the echo up to the response timeout; a device that stays silent then
+                // fails the read below with a TimeoutException.
+                var deadline = DateTime.Now.AddMilliseconds(RESPONSE_TIMEOUT_MS);
+                while (_serial.BytesToRead < 1 && DateTime.Now < deadline)
                 {
                     Thread.Sleep(150);
                 }
@@ -505,9 +505,9 @@ namespace FieldDiagnostic.Device
             {
                 _serial.DiscardInBuffer();
                 _serial.Write(Command.GAS_ANALYSIS_UNENCRYPTED);
-                // Same unbounded wait as calibration; a silent device blocks this thread
-                // indefinitely.
-                while (_serial.BytesToRead < 1)
+                // Same bounded wait as calibration.
+                var deadline = DateTime.Now.AddMilliseconds(RESPONSE_TIMEOUT_MS);
+                while (_serial.BytesToRead < 1 && DateTime.Now < deadline)
                 {
                     Thread.Sleep(150);
                 }

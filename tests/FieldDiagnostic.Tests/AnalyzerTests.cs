@@ -5,6 +5,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -158,8 +159,32 @@ namespace FieldDiagnostic.Tests
                     device.CmdDoAnalysis();
                     System.Threading.Thread.Sleep(200); // the analysis ends by sending N; its ACK is discarded next
                     Assert.Equal(AnalyzerDevice.Response.ACK, device.CmdSystemCheck());
-                    Assert.Equal(new[] { "00000 00047" }, device.CmdGetLastResults());
-                    Assert.Equal(AnalyzerDevice.Response.ERROR, device.CmdResetFilterCounter());
+                    Assert.Equal(AnalyzerDevice.Response.r_FILTERCOUNTRESETOK, device.CmdResetFilterCounter());
+                    Assert.Equal(new[] { "00000 00047" }, device.CmdGetLastResults()); // no reset reply left over
+                }
+                finally
+                {
+                    device.Done();
+                }
+            }
+        }
+
+        [Fact]
+        public async Task SilentAnalyzer_CalibrationAndAnalysisFailInsteadOfWaitingForever()
+        {
+            MainForm.State = new AppState();
+            using(var standIn = new StandIn("00000 00047"))
+            {
+                var device = new AnalyzerDevice(StandIn.Port);
+                try
+                {
+                    standIn.Freeze();
+                    foreach(var command in new Action[] { device.CmdDoCalibration, () => device.CmdDoAnalysis() })
+                    {
+                        var run = Task.Run(() => Assert.ThrowsAny<Exception>(command));
+                        Assert.Same(run, await Task.WhenAny(run, Task.Delay(10000)));
+                        await run;
+                    }
                 }
                 finally
                 {

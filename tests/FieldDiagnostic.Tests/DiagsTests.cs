@@ -1,6 +1,8 @@
 using FieldDiagnostic.Device;
 using FieldDiagnostic.Device.Test;
 using FieldDiagnostic.Diags;
+using System.Globalization;
+using System.Threading;
 using Xunit;
 
 namespace FieldDiagnostic.Tests
@@ -45,7 +47,16 @@ namespace FieldDiagnostic.Tests
             MainForm.State.ResultsGasAnal.Raw = gas_line;
             MainForm.State.ResultsAirAnal.Raw = air_line;
 
-            Assert.Equal(errors, MainForm.State.HasErrors());
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"); // a comma decimal separator
+            try
+            {
+                Assert.Equal(errors, MainForm.State.HasErrors());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -28,6 +28,15 @@ namespace FieldDiagnostic.Tests
             Wizard.WaitFor(() => File.Exists(Port));
         }
 
+        /// <summary>
+        /// Stops the stand-in's process, so the port stays open but nothing answers, as an analyzer
+        /// that is busy or hung.
+        /// </summary>
+        public void Freeze()
+        {
+            Process.Start(new ProcessStartInfo("kill", "-STOP " + _process.Id) { UseShellExecute = false }).WaitForExit();
+        }
+
         public void Dispose()
         {
             _process.Kill();

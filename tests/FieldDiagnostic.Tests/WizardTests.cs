@@ -14,6 +14,8 @@ namespace FieldDiagnostic.Tests
                 Assert.Equal("Page 1/7", w.Page);
                 Assert.False(w.Get<Button>("btnPrev").Enabled);
                 Assert.True(w.Get<RadioButton>("rb1_R1234yf").Checked);
+
+                new WizardController(w.Form).Exit(); // a controller whose page is not registered still exits
             }
         }
 
