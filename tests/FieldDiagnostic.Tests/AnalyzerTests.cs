@@ -179,7 +179,7 @@ namespace FieldDiagnostic.Tests
                 try
                 {
                     standIn.Freeze();
-                    foreach(var command in new Action[] { device.CmdDoCalibration, () => device.CmdDoAnalysis() })
+                    foreach(var command in new Action[] { () => device.CmdDoCalibration(), () => device.CmdDoAnalysis() })
                     {
                         var run = Task.Run(() => Assert.ThrowsAny<Exception>(command));
                         Assert.Same(run, await Task.WhenAny(run, Task.Delay(10000)));
