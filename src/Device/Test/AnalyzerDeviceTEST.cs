@@ -23,12 +23,12 @@ namespace FieldDiagnostic.Device.Test
         public override int CmdSystemCheck()
         {
             // test pattern: ACK
-            return 0x06;
+            return Response.ACK;
         }
         public override int CmdResetFilterCounter()
         {
             // test pattern: ACK
-            return 0x06;
+            return Response.ACK;
         }
         public override void GatherDeviceDetails()
         {
@@ -52,9 +52,9 @@ namespace FieldDiagnostic.Device.Test
             var results = new List<string>(5);
             for (int i = 0; i < 5; i++)
             {
-                var temperature = (i % 2 == 0) ? "00000" : "00005";
+                var result_code = (i % 2 == 0) ? "00000" : "00005";
                 // Example: i = 1 gives "00005 00048"; even indexes use "00000".
-                results.Add(temperature + " 000" + (47 + i).ToString());
+                results.Add(result_code + " 000" + (47 + i).ToString());
             }
             return results;
         }
