@@ -245,9 +245,7 @@ namespace FieldDiagnostic.Device
             try
             {
                 _serial.Write(Command.SYSTEM_CHECK);
-                var result = _serial.ReadByte();
-
-                return result;
+                return _serial.ReadByte();
             }
             catch (TimeoutException)
             {

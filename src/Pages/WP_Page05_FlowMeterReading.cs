@@ -39,9 +39,7 @@ namespace FieldDiagnostic.Pages
 
             while(Running)
             {
-                var val = _textbox_flow.Text.Trim();
-
-                _flowmeter_value = ValidateEntry(val);
+                _flowmeter_value = ValidateEntry(_textbox_flow.Text.Trim());
 
                 if(_flowmeter_value == null)
                     _wizard.LockNext();
